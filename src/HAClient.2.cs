@@ -18,6 +18,7 @@ using HAClientUi.Control;
 using HAUtility.Redis;
 using HAClientUi.Handler;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 
 namespace HAClientUi
 {
@@ -531,8 +532,10 @@ namespace HAClientUi
                 && this.currentNicList.Count >= this.comboBoxTargetNetworkCard2.SelectedIndex
                 && this.comboBoxTargetNetworkCard2.SelectedIndex >= 1)
             {
-                if (this.currentNicList[this.comboBoxTargetNetworkCard2.SelectedIndex - 1].OperationalStatus != OperationalStatus.Up
-                    || this.currentNicList[this.comboBoxTargetNetworkCard2.SelectedIndex - 1].Speed <= 0)
+                // The list leaves out target 1's card, so the card is found by its key.
+                NetworkInterface target2Nic = this.currentNicList.Find(n => NetworkConfigurator.MakeNICKey(n.Description, NetworkConfigurator.ConvertBytesToMACString(n.GetPhysicalAddress().GetAddressBytes())) == (string)this.comboBoxTargetNetworkCard2.SelectedItem);
+                if (target2Nic.OperationalStatus != OperationalStatus.Up
+                    || target2Nic.Speed <= 0)
                 {
                     this.comboBoxTargetNetworkCard2.Text = this.selectedNIC;
                     string str = LangManager.TransLanguage(1024);
@@ -829,11 +832,11 @@ namespace HAClientUi
         private void buttonStatus_Click(object sender, EventArgs e)
         {
             // Enabling applies the settings first and stops without registering if Apply returns
-            // any code other than NONE. Every other state leads to unregistering.
+            // any code other than OK. Every other state leads to unregistering.
             if (clientStatus.State == HAClientState.DISABLE)
             {
                 ERROR_CODE err = this.Apply(true, true);
-                if (err != ERROR_CODE.NONE)
+                if (err != ERROR_CODE.OK)
                 {
                     string strErr = $"{LangManager.TransLanguage((int)err)}";
                     this.DisplayMessage($"{this.clientStatus.State} : {strErr}");
@@ -979,12 +982,253 @@ namespace HAClientUi
                 }
             }
 
-            // Refresh in the address column rebuilds the client address rows of the grid.
-            if ((string)dataGridViewIPTable.SelectedCells[1].Value == "Refresh" && e.ColumnIndex == 1)
+            // Refresh in the action column rebuilds the client address rows of the grid.
+            if ((string)dataGridViewIPTable.SelectedCells[2].Value == "Refresh" && e.ColumnIndex == 2)
             {
                 this.UpdateDataGridClientAddress();
             }
 
         }
+        #region Members of the panel
+        private const string DEF_NONE = "None";
+
+        private ClientConfigurations _clientConfigHandler;
+        private RecoveryConfigurationHandler _recoveryConfigHandler;
+        private PipeHandler pipeHandler;
+        private HAServiceChecker _HAServiceChecker;
+        private Form haLoginForm;
+
+        private System.Threading.Timer CheckServerTimer;
+        private RedisPublisher publisherForTesting;
+        private int testRedisPort;
+        private bool isServerAlive;
+
+        private List<NetworkInterface> currentNicList;
+        private IPSubnetList targetNic1IPSubnetList = new IPSubnetList();
+        private IPSubnetList targetNic2IPSubnetList = new IPSubnetList();
+
+        private void UIControlLogout()
+        {
+            UIControlSettings(true);
+        }
+
+        private void UIControlWaiting()
+        {
+            UIControlSettings(false);
+        }
+
+        /// <summary>
+        /// Unlocks or locks the settings with Register and Apply; Unregister is off either way, and
+        /// textBoxTargetAddress2 stays disabled.
+        /// </summary>
+        private void UIControlSettings(bool enabled)
+        {
+            if (this.radioButtonActive.InvokeRequired)
+            {
+                this.radioButtonActive.Invoke(new MethodInvoker(delegate { UIControlSettings(enabled); }));
+                return;
+            }
+            this.radioButtonActive.Enabled = enabled;
+            this.radioButtonStandby.Enabled = enabled;
+            this.comboBoxClientNetworkCard.Enabled = enabled;
+            this.comboBoxClientAddress.Enabled = enabled;
+            this.dataGridViewIPTable.ReadOnly = !enabled;
+            this.textBoxServerAddress.Enabled = enabled;
+            this.textBoxServerPort.Enabled = enabled;
+            this.textBoxServerPassword.Enabled = enabled;
+            this.comboBoxTargetNetworkCard.Enabled = enabled;
+            this.textBoxTargetAddress.Enabled = enabled;
+            this.comboBoxTargetNetworkCard2.Enabled = enabled;
+            this.textBoxTargetAddress2.Enabled = false;
+            this.buttonRegister.Enabled = enabled;
+            this.buttonUnregister.Enabled = false;
+            this.buttonApply.Enabled = enabled;
+        }
+
+        /// <summary>
+        /// Fills the settings from the client configuration. The card lists are rebuilt as their
+        /// dropdowns do, so that each configured card is selected in its list.
+        /// </summary>
+        public void UpdateUIFromConfigFile()
+        {
+            if (this.InvokeRequired)
+            {
+                this.Invoke(new MethodInvoker(UpdateUIFromConfigFile));
+                return;
+            }
+            this.radioButtonActive.Checked = _clientConfigHandler.IsActive;
+            this.radioButtonStandby.Checked = !_clientConfigHandler.IsActive;
+
+            this.comboBoxClientNetworkCard.Text = _clientConfigHandler.ClientNetworkCard;
+            comboBoxClientNetworkCard_MouseDown(this, null);
+            this.UpdateComboBoxClientAddress();
+            this.comboBoxClientAddress.Text = _clientConfigHandler.ClientAddress;
+
+            this.textBoxServerAddress.Text = _clientConfigHandler.ServerAddress;
+            this.textBoxServerPort.Text = _clientConfigHandler.ServerPort.ToString();
+
+            this.comboBoxTargetNetworkCard.Text = _clientConfigHandler.TargetNetworkCard1;
+            comboBoxTargetNetworkCard_MouseDown(this, null);
+            this.comboBoxTargetNetworkCard2.Text = string.IsNullOrEmpty(_clientConfigHandler.TargetNetworkCard2) ? DEF_NONE : _clientConfigHandler.TargetNetworkCard2;
+            comboBoxTargetNetworkCard2_MouseDown(this, null);
+            this.textBoxTargetAddress.Text = _clientConfigHandler.TargetAddress1;
+            this.textBoxTargetAddress2.Text = _clientConfigHandler.TargetAddress2;
+            this.targetNic1Subnet = _clientConfigHandler.TargetSubnet1;
+            this.targetNic2Subnet = _clientConfigHandler.TargetSubnet2;
+
+            this.UpdateDataGridClientAddress();
+        }
+
+        /// <summary>
+        /// One row per IPv4 address of each card, then one "Add IP" row per card. The card's key is
+        /// in the Tag of the first cell.
+        /// </summary>
+        private void UpdateDataGridClientAddress()
+        {
+            this.dataGridViewIPTable.Rows.Clear();
+
+            List<NetworkInterface> nicList;
+            if (NetworkConfigurator.GetNICList(out nicList) == false)
+            {
+                log.Debug("[HAClientUI][UpdateDataGridClientAddress] Failed - GetNICList");
+                return;
+            }
+            string[] targetAddresses = (_clientConfigHandler.TargetAddress1 + HAEnvironment.DELIMITER_IP_ADDRESS + _clientConfigHandler.TargetAddress2).Split(HAEnvironment.DELIMITER_IP_ADDRESS.ToCharArray());
+            foreach (NetworkInterface adapter in nicList)
+            {
+                string key = NetworkConfigurator.MakeNICKey(adapter.Description, NetworkConfigurator.ConvertBytesToMACString(adapter.GetPhysicalAddress().GetAddressBytes()));
+                foreach (KeyValuePair<string, string> address in NetworkConfigurator.GetIPv4SubnetList(key))
+                {
+                    int row = this.dataGridViewIPTable.Rows.Add(adapter.Description, address.Key, "Check", address.Key == _clientConfigHandler.ClientAddress, Array.IndexOf(targetAddresses, address.Key) >= 0, "");
+                    this.dataGridViewIPTable[0, row].Tag = key;
+                }
+                int addRow = this.dataGridViewIPTable.Rows.Add(adapter.Description, "Add IP", "-", false, false, "");
+                this.dataGridViewIPTable[0, addRow].Tag = key;
+            }
+        }
+
+        private void UpdateComboBoxClientAddress()
+        {
+            this.comboBoxClientAddress.Items.Clear();
+            foreach (KeyValuePair<string, string> address in NetworkConfigurator.GetIPv4SubnetList(this.comboBoxClientNetworkCard.Text))
+            {
+                this.comboBoxClientAddress.Items.Add(address.Key);
+            }
+        }
+
+        private void UpdateUIFromNetworkConfig()
+        {
+            this.targetNic1IPSubnetList = NetworkConfigurator.GetIPv4SubnetList(GetSelectedTargetMac());
+            this.textBoxTargetAddress.Text = this.targetNic1IPSubnetList.ToIPString();
+            this.targetNic1Subnet = this.targetNic1IPSubnetList.ToSubnetString();
+
+            this.targetNic2IPSubnetList = NetworkConfigurator.GetIPv4SubnetList(GetSelectedTarget2Mac());
+            this.textBoxTargetAddress2.Text = this.targetNic2IPSubnetList.ToIPString();
+            this.targetNic2Subnet = this.targetNic2IPSubnetList.ToSubnetString();
+        }
+
+        /// <summary>
+        /// Lists the services of HATargetServiceList.ini: "name=1" is checked, "name=0" is not.
+        /// </summary>
+        private void InitTargetServicePage()
+        {
+            this.checkedListBoxTargetService.Items.Clear();
+            try
+            {
+                foreach (KeyValuePair<string, string> service in KeyValueFile.Read(configTargetListPath))
+                {
+                    this.checkedListBoxTargetService.Items.Add(service.Key, service.Value == "1");
+                }
+            }
+            catch (Exception ex)
+            {
+                log.Error(string.Format("[HAClient] InitTargetServicePage : {0}", ex.Message));
+            }
+        }
+
+        private void LoadLanguageTargetServicePage()
+        {
+            this.TargetServicePage.Text = LangManager.TransLanguage(LANG_CODE.TARGET_SERVICE);
+        }
+
+        private void InitDataRecovery()
+        {
+            this.listBoxRecoveryConfiguration.Items.Clear();
+            foreach (KeyValuePair<string, string> setting in _recoveryConfigHandler.Settings)
+            {
+                this.listBoxRecoveryConfiguration.Items.Add(setting.Key + " = " + setting.Value);
+            }
+        }
+
+        private void LoadLanguageTabPageDataRecovery()
+        {
+            this.DataRecoveryPage.Text = LangManager.TransLanguage(LANG_CODE.DATA_RECOVERY);
+            this.labelRecoveryConfiguration.Text = LangManager.TransLanguage(LANG_CODE.RECOVERY_CONFIGURATION);
+            this.labelTargetFileInfo.Text = LangManager.TransLanguage(LANG_CODE.TARGET_FILE_INFO);
+            this.labelRecoveryStatus.Text = LangManager.TransLanguage(LANG_CODE.RECOVERY_STATUS);
+            this.buttonRecoveryRetry.Text = LangManager.TransLanguage(LANG_CODE.RETRY);
+            this.buttonRecoveryCancel.Text = LangManager.TransLanguage(LANG_CODE.CANCEL);
+        }
+
+        /// <summary>
+        /// Lists the target files that the service reports, separated by '|'.
+        /// </summary>
+        public void ShowTargetFileInfo(string fileList)
+        {
+            if (this.InvokeRequired)
+            {
+                this.Invoke(new MethodInvoker(delegate { ShowTargetFileInfo(fileList); }));
+                return;
+            }
+            this.listBoxTargetFileInfo.Items.Clear();
+            this.listBoxTargetFileInfo.Items.AddRange(fileList.Split(new[] { '|' }, StringSplitOptions.RemoveEmptyEntries));
+        }
+
+        public void ShowRecFileRecoveryMessage(string message)
+        {
+            if (this.InvokeRequired)
+            {
+                this.Invoke(new MethodInvoker(delegate { ShowRecFileRecoveryMessage(message); }));
+                return;
+            }
+            this.labelRecoveryMessage.Text = message;
+        }
+
+        private void buttonRecoveryRetry_Click(object sender, EventArgs e)
+        {
+            this.pipeHandler.RequestRecFileRecoveryTranslationRetry();
+        }
+
+        private void buttonRecoveryCancel_Click(object sender, EventArgs e)
+        {
+            this.pipeHandler.RequestRecFileRecoveryTranslationCancel();
+        }
+
+        private void InitPropertyPage()
+        {
+            this.textBoxHomePath.Text = HAEnvironment.HA_HOME_PATH;
+            this.textBoxTargetServiceListPath.Text = this.configTargetListPath;
+            this.textBoxRecordingServerPath.Text = this.strRSPath;
+        }
+
+        private void LoadLanguagePropertyPage()
+        {
+            this.PropertyPage.Text = LangManager.TransLanguage(LANG_CODE.PROPERTY);
+            this.labelHomePath.Text = LangManager.TransLanguage(LANG_CODE.HOME_PATH);
+            this.labelTargetServiceListPath.Text = LangManager.TransLanguage(LANG_CODE.TARGET_SERVICE_LIST_PATH);
+            this.labelRecordingServerPath.Text = LangManager.TransLanguage(LANG_CODE.RECORDING_SERVER_PATH);
+        }
+
+        private void InitVersionView()
+        {
+            this.labelVersion.Text = Application.ProductVersion;
+        }
+
+        private void LoadLanguageVersionView()
+        {
+            this.VersionPage.Text = LangManager.TransLanguage(LANG_CODE.VERSION);
+            this.labelVersionTitle.Text = LangManager.TransLanguage(LANG_CODE.VERSION);
+        }
+        #endregion
     }
 }

@@ -14,13 +14,11 @@ using System.Diagnostics;
 using HAUtility;
 using HAUtility.Configuration;
 using HAUtility.DataDefinition;
-using PipLibrary;
+using PipeLibrary;
 using HAClientUi.Handler;
-using HAUtility.WinSvc;
 using HAUtility.LangLib;
 using log4net;
 using HAUtility.Util;
-using HAUtility.ProcessHandler;
 using HAUtility.Util.LogHelper;
 
 
@@ -791,15 +789,11 @@ namespace HAClientUi
 
             DisplayMessage("FAILURE");
         }
-        /// <summary>
-        /// The text says "Requestring", which does not contain "Requesting", so DisplayMessage
-        /// applies none of the Requesting styling.
-        /// </summary>
         private void DisplayRequesting()
         {
             UIControlWaiting();
 
-            DisplayMessage("Requestring..");
+            DisplayMessage("Requesting..");
         }
         /// <summary>
         /// Locks every setting while registered. Unregister stays enabled unless allButtonDisable

@@ -78,10 +78,10 @@ namespace HAClientUi.Handler
             return SendToService(PIPE_CLIENT_MESSAGE_TYPE.SERVICE_HADISABLE);
         }
 
-        public static void RequestTrayIconPopup()
+        public static bool RequestTrayIconPopup()
         {
             string msg = "POPUP";
-            NiwPipe.Send(PIPE_NAME.HA_CLIENT_TRAYICON_PIPE, Encoding.ASCII.GetBytes(msg));
+            return NiwPipe.Send(PIPE_NAME.HA_CLIENT_TRAYICON_PIPE, Encoding.ASCII.GetBytes(msg)) == PipeErrCode.ERR_SUCCESS;
         }
 
         public bool RequestHATargetServiceList()
