@@ -989,6 +989,7 @@ namespace HAClientUi
             }
 
         }
+
         #region Members of the panel
         private const string DEF_NONE = "None";
 
