@@ -52,6 +52,11 @@ namespace HAUtility.Network
             return description + " [" + macAddress + "]";
         }
 
+        public static string GetNICKey(NetworkInterface nic)
+        {
+            return MakeNICKey(nic.Description, ConvertBytesToMACString(nic.GetPhysicalAddress().GetAddressBytes()));
+        }
+
         public static string GetMACFromKey(string key)
         {
             return key.Substring(key.LastIndexOf('[') + 1).TrimEnd(']');
@@ -66,7 +71,7 @@ namespace HAUtility.Network
             List<NetworkInterface> nicList;
             if (GetNICList(out nicList))
             {
-                foreach (NetworkInterface nic in nicList.Where(n => MakeNICKey(n.Description, ConvertBytesToMACString(n.GetPhysicalAddress().GetAddressBytes())) == key))
+                foreach (NetworkInterface nic in nicList.Where(n => GetNICKey(n) == key))
                 {
                     foreach (UnicastIPAddressInformation address in nic.GetIPProperties().UnicastAddresses.Where(a => a.Address.AddressFamily == AddressFamily.InterNetwork))
                     {

@@ -533,7 +533,7 @@ namespace HAClientUi
                 && this.comboBoxTargetNetworkCard2.SelectedIndex >= 1)
             {
                 // The list leaves out target 1's card, so the card is found by its key.
-                NetworkInterface target2Nic = this.currentNicList.Find(n => NetworkConfigurator.MakeNICKey(n.Description, NetworkConfigurator.ConvertBytesToMACString(n.GetPhysicalAddress().GetAddressBytes())) == (string)this.comboBoxTargetNetworkCard2.SelectedItem);
+                NetworkInterface target2Nic = this.currentNicList.Find(n => NetworkConfigurator.GetNICKey(n) == (string)this.comboBoxTargetNetworkCard2.SelectedItem);
                 if (target2Nic.OperationalStatus != OperationalStatus.Up
                     || target2Nic.Speed <= 0)
                 {
@@ -1097,7 +1097,7 @@ namespace HAClientUi
             string[] targetAddresses = (_clientConfigHandler.TargetAddress1 + HAEnvironment.DELIMITER_IP_ADDRESS + _clientConfigHandler.TargetAddress2).Split(HAEnvironment.DELIMITER_IP_ADDRESS.ToCharArray());
             foreach (NetworkInterface adapter in nicList)
             {
-                string key = NetworkConfigurator.MakeNICKey(adapter.Description, NetworkConfigurator.ConvertBytesToMACString(adapter.GetPhysicalAddress().GetAddressBytes()));
+                string key = NetworkConfigurator.GetNICKey(adapter);
                 foreach (KeyValuePair<string, string> address in NetworkConfigurator.GetIPv4SubnetList(key))
                 {
                     int row = this.dataGridViewIPTable.Rows.Add(adapter.Description, address.Key, "Check", address.Key == _clientConfigHandler.ClientAddress, Array.IndexOf(targetAddresses, address.Key) >= 0, "");

@@ -39,17 +39,12 @@ namespace HAClient.Tests
             return cards;
         }
 
-        private static string Key(NetworkInterface card)
-        {
-            return NetworkConfigurator.MakeNICKey(card.Description, NetworkConfigurator.ConvertBytesToMACString(card.GetPhysicalAddress().GetAddressBytes()));
-        }
-
         /// <summary>
         /// The key of the first card that has an IPv4 address.
         /// </summary>
         private static string AddressCard()
         {
-            return Cards().Select(Key).First(k => NetworkConfigurator.GetIPv4SubnetList(k).Count > 0);
+            return Cards().Select(NetworkConfigurator.GetNICKey).First(k => NetworkConfigurator.GetIPv4SubnetList(k).Count > 0);
         }
 
         private void SetText(string control, string text)
@@ -176,7 +171,7 @@ namespace HAClient.Tests
         [Fact]
         public void CardListsHoldThisMachinesCards()
         {
-            List<string> keys = Cards().Select(Key).ToList();
+            List<string> keys = Cards().Select(NetworkConfigurator.GetNICKey).ToList();
             panel.Call("comboBoxClientNetworkCard_MouseDown", panel.Form, null);
             Assert.Equal(keys, panel.Ui(() => panel.Get<ComboBox>("comboBoxClientNetworkCard").Items.Cast<string>().ToList()));
 
@@ -193,7 +188,7 @@ namespace HAClient.Tests
             Assert.Equal(new[] { "None" }.Concat(keys.Skip(1)), panel.Ui(() => target2.Items.Cast<string>().ToList()));
             foreach (NetworkInterface card in Cards().Skip(1))
             {
-                panel.Ui(() => target2.SelectedIndex = target2.Items.IndexOf(Key(card)));
+                panel.Ui(() => target2.SelectedIndex = target2.Items.IndexOf(NetworkConfigurator.GetNICKey(card)));
                 if (card.OperationalStatus == OperationalStatus.Up)
                 {
                     Assert.Empty(fixture.MessageBoxes);
