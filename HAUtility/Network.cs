@@ -67,17 +67,17 @@ namespace HAUtility.Network
         /// </summary>
         public static IPSubnetList GetIPv4SubnetList(string key)
         {
-            IPSubnetList addresses = new IPSubnetList();
             List<NetworkInterface> nicList;
-            if (GetNICList(out nicList))
+            NetworkInterface nic = GetNICList(out nicList) ? nicList.Find(n => GetNICKey(n) == key) : null;
+            return nic == null ? new IPSubnetList() : GetIPv4SubnetList(nic);
+        }
+
+        public static IPSubnetList GetIPv4SubnetList(NetworkInterface nic)
+        {
+            IPSubnetList addresses = new IPSubnetList();
+            foreach (UnicastIPAddressInformation address in nic.GetIPProperties().UnicastAddresses.Where(a => a.Address.AddressFamily == AddressFamily.InterNetwork))
             {
-                foreach (NetworkInterface nic in nicList.Where(n => GetNICKey(n) == key))
-                {
-                    foreach (UnicastIPAddressInformation address in nic.GetIPProperties().UnicastAddresses.Where(a => a.Address.AddressFamily == AddressFamily.InterNetwork))
-                    {
-                        addresses.Add(new KeyValuePair<string, string>(address.Address.ToString(), address.IPv4Mask.ToString()));
-                    }
-                }
+                addresses.Add(new KeyValuePair<string, string>(address.Address.ToString(), address.IPv4Mask.ToString()));
             }
             return addresses;
         }

@@ -1098,7 +1098,7 @@ namespace HAClientUi
             foreach (NetworkInterface adapter in nicList)
             {
                 string key = NetworkConfigurator.GetNICKey(adapter);
-                foreach (KeyValuePair<string, string> address in NetworkConfigurator.GetIPv4SubnetList(key))
+                foreach (KeyValuePair<string, string> address in NetworkConfigurator.GetIPv4SubnetList(adapter))
                 {
                     int row = this.dataGridViewIPTable.Rows.Add(adapter.Description, address.Key, "Check", address.Key == _clientConfigHandler.ClientAddress, Array.IndexOf(targetAddresses, address.Key) >= 0, "");
                     this.dataGridViewIPTable[0, row].Tag = key;
