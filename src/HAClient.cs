@@ -437,13 +437,13 @@ namespace HAClientUi
 
             if (targetNic2IPSubnetList != null && targetNic2IPSubnetList.Count > 0)
             {
-                _clientConfigHandler.TargetAddress2 = "";
-                _clientConfigHandler.TargetSubnet2 = "";
+                _clientConfigHandler.TargetAddress2 = targetNic2IPSubnetList.ToIPString();
+                _clientConfigHandler.TargetSubnet2 = targetNic2IPSubnetList.ToSubnetString();
             }
             else if (!String.IsNullOrEmpty(this.textBoxTargetAddress2.Text))
             {
-                _clientConfigHandler.TargetAddress2 = "";
-                _clientConfigHandler.TargetSubnet2 = "";
+                _clientConfigHandler.TargetAddress2 = this.textBoxTargetAddress2.Text;
+                _clientConfigHandler.TargetSubnet2 = this.targetNic2Subnet;
             }
             else
             {

@@ -104,11 +104,21 @@ namespace HAClient.Tests
         [Fact]
         public void ApplySavesTheSettingsAndRefusesBadOnes()
         {
+            // Target 2's addresses as its IP select button collects them, then as the reload puts
+            // them in the text box: both are saved.
+            IPSubnetList target2 = panel.Get<IPSubnetList>("targetNic2IPSubnetList");
+            panel.Ui(() => target2.Add(new KeyValuePair<string, string>("198.51.100.8", "255.255.255.0")));
+            ApplyServer("6379");
+            fixture.SendToPanel(PIPE_CLIENT_MESSAGE_TYPE.UPDATE_CONFIG_FILE, null);
+            panel.WaitFor(() => Text("textBoxTargetAddress2") == "198.51.100.8");
+            panel.Ui(() => target2.Clear());
             ApplyServer("6379");
             ClientConfigurations saved = new ClientConfigurations();
             saved.LoadConfiguration(false);
             Assert.Equal("127.0.0.1", saved.ServerAddress);
             Assert.Equal(6379, saved.ServerPort);
+            Assert.Equal("198.51.100.8", saved.TargetAddress2);
+            Assert.Equal("255.255.255.0", saved.TargetSubnet2);
             Assert.Equal("DISABLE : Success", Text("labelStatus"));
             Assert.Equal("SELECT THE IP ADDRESS!", panel.Ui(() => panel.Get<DataGridView>("dataGridViewIPTable")[3, 0].ErrorText));
 
