@@ -33,7 +33,7 @@ namespace HAClientUi.Handler
             // second checker thread.
             if (threadHAServiceChecker == null)
             {
-                threadHAServiceChecker = new Thread(HAServerCheckerThreadFunc);
+                threadHAServiceChecker = new Thread(HAServerCheckerThreadFunc) { IsBackground = true };
                 threadHAServiceChecker.Start();
             }
         }
@@ -56,7 +56,7 @@ namespace HAClientUi.Handler
         {
             lock (lockObj)
             {
-                ServiceController sc;
+                ServiceController sc = null;
                 try
                 {
                     sc = new ServiceController(HAEnvironment.HA_RECOVERY_SERVICE_NAME);
@@ -72,7 +72,19 @@ namespace HAClientUi.Handler
                         sc.Dispose();
                         sc = null;
                     }
+                }
+                catch (System.Exception)
+                {
+                    // A missing recovery service does not keep the client service from starting.
+                    if (sc != null)
+                    {
+                        sc.Dispose();
+                        sc = null;
+                    }
+                }
 
+                try
+                {
                     // The client service is started after the recovery service on every pass.
                     sc = new ServiceController(HAEnvironment.HA_CLIENT_SERVICE_NAME);
                     if (sc != null)
@@ -88,6 +100,10 @@ namespace HAClientUi.Handler
                 }
                 catch (System.Exception)
                 {
+                    if (sc != null)
+                    {
+                        sc.Dispose();
+                    }
                 }
             }
         }

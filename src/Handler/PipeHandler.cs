@@ -2,6 +2,7 @@ using System;
 using System.IO;
 
 using PipeLibrary;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Threading;
 using System.Collections.Generic;
@@ -41,7 +42,7 @@ namespace HAClientUi.Handler
             formatter = new BinaryFormatter();
 
             // When message received, call this.pipeListener's method.
-            threadMessageHandler = new Thread(threadProcMessageHandler);
+            threadMessageHandler = new Thread(threadProcMessageHandler) { IsBackground = true };
             threadMessageHandler.Start(pipeListener);
 
             pipeFromHARecFileRecovery = new NiwPipe(PIPE_NAME.HA_REC_FILE_RECOVERY_SERVICE_TO_UI_PIPE, false, 10);
@@ -91,7 +92,7 @@ namespace HAClientUi.Handler
 
         private static void threadProcMessageHandler(object obj)
         {
-            BinaryFormatter formatter = new BinaryFormatter();
+            BinaryFormatter formatter = new BinaryFormatter { Binder = new ServiceMessageBinder() };
             IPipeListener pipeListener = (IPipeListener)obj;
             ILog log = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
 
@@ -241,6 +242,22 @@ namespace HAClientUi.Handler
             {
                 message.SetData(data);
                 NiwPipe.Send(PIPE_NAME.HA_REC_FILE_RECOVERY_UI_TO_SERVICE_PIPE, message.Serialize());
+            }
+        }
+
+        /// <summary>
+        /// Lets a message from the service hold only the types of the data definitions.
+        /// </summary>
+        private class ServiceMessageBinder : SerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                Type type = typeof(PIPE_CLIENT_MESSAGE).Assembly.GetType(typeName);
+                if (type == null || type.Namespace != typeof(PIPE_CLIENT_MESSAGE).Namespace)
+                {
+                    throw new SerializationException("Unexpected type in a service message: " + typeName);
+                }
+                return type;
             }
         }
     } // class

@@ -295,6 +295,11 @@ namespace HAClient.Tests
             configurations.LoadConfiguration(false);
             configurations.ServerPort = 1234;
             configurations.UpdateConfiguration(false);
+            // A message holding a type that no service message holds is dropped.
+            fixture.SendToPanel(PIPE_CLIENT_MESSAGE_TYPE.UPDATE_CONFIG_FILE, new Point(1, 2));
+            fixture.SendToPanel(PIPE_CLIENT_MESSAGE_TYPE.UPDATE_TARGET_FILE_INFO, "after.rec");
+            panel.WaitFor(() => panel.Get<ListBox>("listBoxTargetFileInfo").Items.Contains("after.rec"));
+            Assert.NotEqual("1234", Text("textBoxServerPort"));
             fixture.SendToPanel(PIPE_CLIENT_MESSAGE_TYPE.UPDATE_CONFIG_FILE, null);
             panel.WaitFor(() => Text("textBoxServerPort") == "1234");
         }
@@ -318,6 +323,7 @@ namespace HAClient.Tests
         public void ServiceRequestsReachTheService()
         {
             PipeHandler pipeHandler = panel.Get<PipeHandler>("pipeHandler");
+            Assert.True(((Thread)typeof(PipeHandler).GetField("threadMessageHandler", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(pipeHandler)).IsBackground);
             Assert.True(pipeHandler.RequestHADisable());
             Assert.Equal(PIPE_CLIENT_MESSAGE_TYPE.SERVICE_HADISABLE, PanelFixture.Next(fixture.ServiceRequests));
             Assert.True(pipeHandler.RequestHATargetServiceList());
@@ -341,7 +347,7 @@ namespace HAClient.Tests
         {
             object checker = panel.Get<object>("_HAServiceChecker");
             Thread thread = (Thread)checker.GetType().GetField("threadHAServiceChecker", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(checker);
-            Assert.True(thread.IsAlive);
+            Assert.True(thread.IsAlive && thread.IsBackground);
         }
 
         [Fact]
