@@ -695,11 +695,12 @@ namespace HAClientUi
                         this.publisherForTesting.Start();
 
                         // OnCheckServerAliveTimer also writes this status. If an exception is
-                        // thrown, the previous status is returned unchanged.
+                        // thrown, the server is reported offline.
                         IsServerAliveStatus = this.publisherForTesting.IsServerOnline();
                     }
                     catch (Exception ex)
                     {
+                        IsServerAliveStatus = false;
                         this.log.Error(string.Format("[HAClient] CanStart : Exception - {0} \n {1}", ex.Message, ex.StackTrace));
                     }
                 }
@@ -900,6 +901,8 @@ namespace HAClientUi
 
         private void dataGridViewIPTable_CellContentClick(object sender, DataGridViewCellEventArgs e)
         {
+            // A port that is no number fails the connection check.
+            int serverPort;
 
             // The code reads cells from SelectedCells by column position. This depends on a whole
             // row being selected.
@@ -921,7 +924,7 @@ namespace HAClientUi
                 {
                     // Passing -1 as the timeout requests a single check. The result is written
                     // with the current time into column 5.
-                    if (IsServerAlive(this.comboBoxClientAddress.Text, this.textBoxServerAddress.Text, System.Convert.ToInt32(this.textBoxServerPort.Text), _clientConfigHandler.ClientNetworkCardMAC, -1) == true)
+                    if (int.TryParse(this.textBoxServerPort.Text, out serverPort) && IsServerAlive(this.comboBoxClientAddress.Text, this.textBoxServerAddress.Text, serverPort, _clientConfigHandler.ClientNetworkCardMAC, -1) == true)
                     {
                         dataGridViewIPTable.SelectedCells[5].Value = "Connection OK (" + DateTime.Now.ToString("HH:mm:ss") + ")";
                         return;
@@ -971,7 +974,7 @@ namespace HAClientUi
 
             if ((string)dataGridViewIPTable.SelectedCells[2].Value == "Check" && e.ColumnIndex == 2)
             {
-                if (IsServerAlive(this.comboBoxClientAddress.Text, this.textBoxServerAddress.Text, System.Convert.ToInt32(this.textBoxServerPort.Text), _clientConfigHandler.ClientNetworkCardMAC, -1) == true)
+                if (int.TryParse(this.textBoxServerPort.Text, out serverPort) && IsServerAlive(this.comboBoxClientAddress.Text, this.textBoxServerAddress.Text, serverPort, _clientConfigHandler.ClientNetworkCardMAC, -1) == true)
                 {
                     dataGridViewIPTable.SelectedCells[5].Value = "Connection OK ("+ DateTime.Now.ToString("HH:mm:ss") + ")";
                     return;

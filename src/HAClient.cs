@@ -308,13 +308,14 @@ namespace HAClientUi
                 // once (period -1), so the message box below does not block the highlight.
                 TimerCallback tcb = delegate(object obj)
                 {
-                    checkedListBoxTargetService.ForeColor = System.Drawing.Color.Red;
+                    checkedListBoxTargetService.Invoke(new MethodInvoker(delegate { checkedListBoxTargetService.ForeColor = System.Drawing.Color.Red; }));
                     System.Threading.Thread.Sleep(5000);
-                    checkedListBoxTargetService.ResetForeColor();
+                    checkedListBoxTargetService.Invoke(new MethodInvoker(checkedListBoxTargetService.ResetForeColor));
                 };
-                // The timer is held only by this local; once it has fired once it is not needed.
+                // The timer is kept until the message box is closed, then released.
                 System.Threading.Timer timerDefault = new System.Threading.Timer(tcb, null, 100, -1);
                 TopMostMessageBox.Show(string.Format("{0}", LangManager.TransLanguage(LANG_CODE.NOTIFY_MSG_TARGET_SERVICE_CHK)));
+                timerDefault.Dispose();
 
                 return ERROR_CODE.NOTIFY_MSG_TARGET_SERVICE_CHK;
             }
@@ -701,6 +702,12 @@ namespace HAClientUi
         /// </summary>
         private void SetTargetAddress(string targetAddress1, string targetAddress2)
         {
+            // Runs on the UI thread, where the rows below are marked too.
+            if (this.dataGridViewIPTable.InvokeRequired)
+            {
+                this.dataGridViewIPTable.Invoke(new MethodInvoker(delegate { SetTargetAddress(targetAddress1, targetAddress2); }));
+                return;
+            }
             if (this.textBoxTargetAddress.InvokeRequired && this.textBoxTargetAddress2.InvokeRequired)
             {
                 this.textBoxTargetAddress.Invoke(new MethodInvoker(delegate

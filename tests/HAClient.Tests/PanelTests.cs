@@ -89,6 +89,11 @@ namespace HAClient.Tests
                 Tuple.Create(HAClientState.FAILURE, "FAILURE", Color.Purple),
                 Tuple.Create(HAClientState.DISABLE, "Disable", Color.DarkGray)
             };
+            // FAKEACTIVE marks the virtual IP row, on the UI thread.
+            DataGridView grid = panel.Get<DataGridView>("dataGridViewIPTable");
+            bool offThread = false;
+            DataGridViewCellEventHandler changed = (s, e) => offThread |= grid.InvokeRequired;
+            panel.Ui(() => { grid[4, 0].Value = true; grid.CellValueChanged += changed; });
             foreach (var state in expected)
             {
                 fixture.SendStatus(state.Item1);
@@ -99,6 +104,9 @@ namespace HAClient.Tests
                 Assert.Equal(state.Item1 == HAClientState.DISABLE, panel.Ui(() => panel.Get<Button>("buttonApply").Enabled));
                 Assert.Equal(state.Item1 == HAClientState.ACTIVE || state.Item1 == HAClientState.STANDBY, panel.Ui(() => panel.Get<Button>("buttonUnregister").Enabled));
             }
+            panel.Ui(() => grid.CellValueChanged -= changed);
+            Assert.Equal("Added ", panel.Cell(0, 5));
+            Assert.False(offThread);
         }
 
         [Fact]
@@ -239,6 +247,10 @@ namespace HAClient.Tests
             panel.ClickCell(checkRow, 2);
             Assert.StartsWith("Connection OK (", panel.Cell(checkRow, 5));
             SetText("textBoxServerPort", TestServers.StoppedPort.ToString());
+            panel.ClickCell(checkRow, 2);
+            Assert.StartsWith("Connection Failed (", panel.Cell(checkRow, 5));
+            SetText("textBoxServerPort", "port");
+            panel.Ui(() => panel.Get<DataGridView>("dataGridViewIPTable")[5, checkRow].Value = "");
             panel.ClickCell(checkRow, 2);
             Assert.StartsWith("Connection Failed (", panel.Cell(checkRow, 5));
 
