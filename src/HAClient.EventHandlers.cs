@@ -297,22 +297,22 @@ namespace HAClientUi
             // while the panel is open appear here. On failure the combo keeps its old items.
             if (NetworkConfigurator.GetNICList(out this.currentNicList) == true)
             {
-                int selectedIndex = -1;
+                int itemIndex = -1;
                 int itemWidth = 0;
                 this.comboBoxClientNetworkCard.Items.Clear();
                 this.clientNICList.Clear();
                 foreach (NetworkInterface adapter in this.currentNicList)
                 {
                     #region Get information for current nic and add list
-                    byte[] macr = adapter.GetPhysicalAddress().GetAddressBytes();
+                    byte[] macBytes = adapter.GetPhysicalAddress().GetAddressBytes();
 
-                    string macAddress = (NetworkConfigurator.ConvertBytesToMACString(macr));
+                    string macAddress = NetworkConfigurator.ConvertBytesToMACString(macBytes);
                     string key = NetworkConfigurator.MakeNICKey(adapter.Description, macAddress);
 
                     // The dictionary maps each combo index to its card key. GetSelectedTargetMac
                     // and related lookups rely on this mapping.
-                    selectedIndex = this.comboBoxClientNetworkCard.Items.Add(key);
-                    this.clientNICList.Add(selectedIndex, key);
+                    itemIndex = this.comboBoxClientNetworkCard.Items.Add(key);
+                    this.clientNICList.Add(itemIndex, key);
 
                     if (this.selectedNIC == key)
                     {
@@ -385,20 +385,20 @@ namespace HAClientUi
 
             if (NetworkConfigurator.GetNICList(out this.currentNicList) == true)
             {
-                int selectedIndex = -1;
+                int itemIndex = -1;
                 int itemWidth = 0;
                 this.comboBoxTargetNetworkCard.Items.Clear();
                 this.targetNICList.Clear();
                 foreach (NetworkInterface adapter in this.currentNicList)
                 {
                     #region Get information for current nic and add list
-                    byte[] macr = adapter.GetPhysicalAddress().GetAddressBytes();
+                    byte[] macBytes = adapter.GetPhysicalAddress().GetAddressBytes();
 
-                    string macAddress = (NetworkConfigurator.ConvertBytesToMACString(macr));
+                    string macAddress = NetworkConfigurator.ConvertBytesToMACString(macBytes);
                     string key = NetworkConfigurator.MakeNICKey(adapter.Description, macAddress);
 
-                    selectedIndex = this.comboBoxTargetNetworkCard.Items.Add(key);
-                    this.targetNICList.Add(selectedIndex, key);
+                    itemIndex = this.comboBoxTargetNetworkCard.Items.Add(key);
+                    this.targetNICList.Add(itemIndex, key);
 
                     if (this.selectedNIC == key)
                     {
@@ -471,7 +471,7 @@ namespace HAClientUi
 
             if (NetworkConfigurator.GetNICList(out this.currentNicList) == true)
             {
-                int selectedIndex = -1;
+                int itemIndex = -1;
                 int itemWidth = 0;
                 this.comboBoxTargetNetworkCard2.Items.Clear();
                 // Index 0 is always the none entry, so the real cards start at index 1.
@@ -481,17 +481,17 @@ namespace HAClientUi
                 foreach (NetworkInterface adapter in this.currentNicList)
                 {
                     #region Get information for current nic and add list
-                    byte[] macr = adapter.GetPhysicalAddress().GetAddressBytes();
+                    byte[] macBytes = adapter.GetPhysicalAddress().GetAddressBytes();
 
-                    string macAddress = (NetworkConfigurator.ConvertBytesToMACString(macr));
+                    string macAddress = NetworkConfigurator.ConvertBytesToMACString(macBytes);
                     string key = NetworkConfigurator.MakeNICKey(adapter.Description, macAddress);
 
                     // The card chosen as the first target is left out, so the same card cannot be
                     // chosen twice.
                     if (string.Compare(key, this.comboBoxTargetNetworkCard.Text) != 0)
                     {
-                        selectedIndex = this.comboBoxTargetNetworkCard2.Items.Add(key);
-                        this.target2NICList.Add(selectedIndex, key);
+                        itemIndex = this.comboBoxTargetNetworkCard2.Items.Add(key);
+                        this.target2NICList.Add(itemIndex, key);
 
                         if (this.selectedNIC == key)
                         {
@@ -633,12 +633,12 @@ namespace HAClientUi
                 return false;
             }
              
-            string deskDir = System.Environment.GetFolderPath(System.Environment.SpecialFolder.DesktopDirectory) + @"\HA Web Viewer.url";
+            string shortcutPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.DesktopDirectory) + @"\HA Web Viewer.url";
             const string url_icon = @"http://www.url.com/icon.ico";
             // The viewer is always reached on port 8888 of the configured server address, not on
             // the port typed in the panel.
             string webUrl = "http://" + _clientConfigHandler.ServerAddress + ":8888/ha/loginPage";
-            using (StreamWriter writer = new StreamWriter(deskDir))
+            using (StreamWriter writer = new StreamWriter(shortcutPath))
             {
                 writer.WriteLine("[InternetShortcut]");
                 writer.WriteLine("URL=" + webUrl);
@@ -740,18 +740,18 @@ namespace HAClientUi
         {
             RedisPublisher publisher = null;
             int timeoutSecond = HAUtility.HAEnvironment.HA_START_TIMEOUT;
-            bool isOverTimeout = true;
+            bool retryUntilTimeout = true;
 
 
             try
             {
                 if (timeout <= 0)
                 {
-                    isOverTimeout = false;
+                    retryUntilTimeout = false;
                 }
                 else
                 {
-                    isOverTimeout = true;
+                    retryUntilTimeout = true;
                     if (timeout > 0)
                     {
                         // The timeout is clamped to the range from HA_START_TIMEOUT up to
@@ -772,7 +772,7 @@ namespace HAClientUi
 
                 publisher = new RedisPublisher(redisAddress, redisPort, null);
                 publisher.Start();
-                if (isOverTimeout)
+                if (retryUntilTimeout)
                 {
                     int retryCount = 0;
                     while (publisher.IsServerAlive<REDIS_MESSAGE>(REDIS_CHANNEL.CLIENT_TO_SERVER, new REDIS_MESSAGE(clientAddress, null, null, REDIS_MESSAGE_TYPE.CHECK_CLIENT_ALIVE_REQ, clientAddress, redisAddress, clientNetworkCardMAC, null)) == false)

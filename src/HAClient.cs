@@ -267,7 +267,7 @@ namespace HAClientUi
             log.Debug("Apply Start ");
 
             bool ChkRecovery = false;
-            bool ChkDefaultGateway = false;
+            bool ChkVirtualIP = false;
             // First pass only records whether any row is checked as recovery or virtual IP; the
             // second pass marks every row with an error when none is.
             foreach (DataGridViewRow r in dataGridViewIPTable.Rows)
@@ -278,7 +278,7 @@ namespace HAClientUi
                 }
                 if ((bool)r.Cells["VirtualIP"].Value == true)
                 {
-                    ChkDefaultGateway = true;
+                    ChkVirtualIP = true;
                 }
             }
             foreach (DataGridViewRow r in dataGridViewIPTable.Rows)
@@ -287,7 +287,7 @@ namespace HAClientUi
                 {
                     r.Cells["RecoveryIP"].ErrorText = "SELECT THE IP ADDRESS!";
                 }
-                if (ChkDefaultGateway == false)
+                if (ChkVirtualIP == false)
                 {
                     // The same column means a virtual IP in active mode and the failover NIC in
                     // standby mode, so the error text follows the radio button.
@@ -319,7 +319,7 @@ namespace HAClientUi
 
                 return ERROR_CODE.NOTIFY_MSG_TARGET_SERVICE_CHK;
             }
-           if (ChkRecovery == false || ChkDefaultGateway == false)
+           if (ChkRecovery == false || ChkVirtualIP == false)
            {
                ClientTab.SelectTab(0);
                dataGridViewIPTable.Focus();

@@ -33,7 +33,7 @@ namespace HAClientUi.Handler
             // second checker thread.
             if (threadHAServiceChecker == null)
             {
-                threadHAServiceChecker = new Thread(HAServerCheckerThreadFunc) { IsBackground = true };
+                threadHAServiceChecker = new Thread(HAServiceCheckerThreadFunc) { IsBackground = true };
                 threadHAServiceChecker.Start();
             }
         }
@@ -108,7 +108,7 @@ namespace HAClientUi.Handler
             }
         }
 
-        private void StopHAClientServcies()
+        private void StopHAClientServices()
         {
             lock (lockObj)
             {
@@ -140,7 +140,7 @@ namespace HAClientUi.Handler
             }
         }
 
-        public void HAServerCheckerThreadFunc()
+        public void HAServiceCheckerThreadFunc()
         {
             while (!bStopThread)
             {
