@@ -37,8 +37,8 @@ namespace HAClientUi
             {
                 radioButtonActive.Checked = false;
 
-                textBoxTargetAddress.Text = ""; ;
-                textBoxTargetAddress2.Text = ""; ;
+                textBoxTargetAddress.Text = "";
+                textBoxTargetAddress2.Text = "";
 
                 if (targetNic1IPSubnetList != null) targetNic1IPSubnetList.Clear();
                 if (targetNic2IPSubnetList != null) targetNic2IPSubnetList.Clear();
@@ -265,9 +265,7 @@ namespace HAClientUi
 
             // The state is shown together with the message, so a failed Apply still shows the
             // current state.
-            string strErr = $"{LangManager.TransLanguage((int)err)}";
-
-            this.DisplayMessage($"{this.clientStatus.State} : {strErr}");
+            this.DisplayMessage($"{this.clientStatus.State} : {LangManager.TransLanguage((int)err)}");
 
             this.log.Debug("buttonApply_Click End ");
         }
@@ -327,7 +325,7 @@ namespace HAClientUi
                     {
                         // The dropdown is widened to roughly 7 pixels per character of the key.
                         // For example, a 40-character key asks for 280 pixels.
-                        itemWidth = (int)(key.Length * 7);
+                        itemWidth = key.Length * 7;
                     }
 
                     //Dynamically changing dropdown list
@@ -363,8 +361,7 @@ namespace HAClientUi
                     || this.currentNicList[this.comboBoxClientNetworkCard.SelectedIndex].Speed <= 0)
                 {
                     this.comboBoxClientNetworkCard.Text = this.selectedNIC;
-                    string str = LangManager.TransLanguage(1024);
-                    MessageBox.Show(str);
+                    MessageBox.Show(LangManager.TransLanguage(1024));
                     return;
                 }
             }
@@ -411,7 +408,7 @@ namespace HAClientUi
                     //Find the currently selected width
                     if (itemWidth == 0 || (itemWidth < (key.Length * 7)))
                     {
-                        itemWidth = (int)(key.Length * 7);
+                        itemWidth = key.Length * 7;
                     }
 
                     //Dynamically changing dropdown list
@@ -441,8 +438,7 @@ namespace HAClientUi
                     || this.currentNicList[this.comboBoxTargetNetworkCard.SelectedIndex].Speed <= 0)
                 {
                     this.comboBoxTargetNetworkCard.Text = this.selectedNIC;
-                    string str = LangManager.TransLanguage(1024);
-                    MessageBox.Show(str);
+                    MessageBox.Show(LangManager.TransLanguage(1024));
                     return;
                 }
             }
@@ -504,7 +500,7 @@ namespace HAClientUi
                         //Find the currently selected width
                         if (itemWidth == 0 || (itemWidth < (key.Length * 7)))
                         {
-                            itemWidth = (int)(key.Length * 7);
+                            itemWidth = key.Length * 7;
                         }
 
                         //Dynamically changing dropdown list
@@ -538,8 +534,7 @@ namespace HAClientUi
                     || target2Nic.Speed <= 0)
                 {
                     this.comboBoxTargetNetworkCard2.Text = this.selectedNIC;
-                    string str = LangManager.TransLanguage(1024);
-                    MessageBox.Show(str);
+                    MessageBox.Show(LangManager.TransLanguage(1024));
                     return;
                 }
             }
@@ -707,10 +702,10 @@ namespace HAClientUi
             }
             catch (Exception)
             {
-                this.log.Debug(string.Format("[HAClient] Server Connection Check Timer Start Error!!!!"));
+                this.log.Debug("[HAClient] Server Connection Check Timer Start Error!!!!");
             }
 
-            this.log.Debug(string.Format("[HAClient] CanStart : Check Server Connection...{0}", this.IsServerAliveStatus.ToString()));
+            this.log.Debug(string.Format("[HAClient] CanStart : Check Server Connection...{0}", this.IsServerAliveStatus));
             return IsServerAliveStatus;
         }
 
@@ -758,9 +753,9 @@ namespace HAClientUi
                         // int.MaxValue. For example, if HA_START_TIMEOUT were 30, a request of 5
                         // would become 30 and a request of 120 would stay 120.
                         if (timeout > int.MaxValue)
-                            timeoutSecond = (int)int.MaxValue;
+                            timeoutSecond = int.MaxValue;
                         else if (timeout < HAUtility.HAEnvironment.HA_START_TIMEOUT)
-                            timeoutSecond = (int)HAUtility.HAEnvironment.HA_START_TIMEOUT;
+                            timeoutSecond = HAUtility.HAEnvironment.HA_START_TIMEOUT;
                         else
                             timeoutSecond = (int)timeout;
                     }
@@ -784,7 +779,7 @@ namespace HAClientUi
                         // about that many seconds plus the time the checks take.
                         if (retryCount > timeoutSecond)
                         {
-                            this.log.Error(string.Format("[HAClient] CanStart : Server Connection timeout"));
+                            this.log.Error("[HAClient] CanStart : Server Connection timeout");
                             publisher.Stop();
                             publisher = null;
                             return false;
@@ -839,8 +834,7 @@ namespace HAClientUi
                 ERROR_CODE err = this.Apply(true, true);
                 if (err != ERROR_CODE.OK)
                 {
-                    string strErr = $"{LangManager.TransLanguage((int)err)}";
-                    this.DisplayMessage($"{this.clientStatus.State} : {strErr}");
+                    this.DisplayMessage($"{this.clientStatus.State} : {LangManager.TransLanguage((int)err)}");
                     return;
                 }
                 this.buttonRegister_Click(sender, e);

@@ -97,7 +97,7 @@ namespace HAClientUi
 
         public void OnUpdateServiceProgress(string svrProgress)
         {
-            log.Debug(string.Format("[HAClient] HAClient : PROGRESS UPDATED!!!!!!!!!!!!!  - {0}", svrProgress.ToString()));
+            log.Debug(string.Format("[HAClient] HAClient : PROGRESS UPDATED!!!!!!!!!!!!!  - {0}", svrProgress));
 
             // This exact string is sent repeatedly while repair runs; each arrival swaps the
             // button between light yellow (255,255,128) and Yellow, so the button blinks once per
@@ -140,7 +140,7 @@ namespace HAClientUi
             // The message is pipe-separated; only the first field decides whether it targets the
             // virtual IP rows or the recovery IP row. At least four fields are indexed below, so a
             // message with fewer than four throws IndexOutOfRangeException.
-            if (svrProgress.Split('|').GetValue(0).ToString().Contains("TARGET_IP"))
+            if (svrProgress.Split('|')[0].Contains("TARGET_IP"))
             {
                 foreach (DataGridViewRow r in dataGridViewIPTable.Rows)
                 {
@@ -148,9 +148,9 @@ namespace HAClientUi
                     // 1 to 3, dropping the TARGET_IP field itself.
                     if ((bool)r.Cells["VirtualIP"].Value == true)
                     {
-                        r.Cells["status"].Value = svrProgress.Split('|').GetValue(1).ToString() + " " +
-                        svrProgress.Split('|').GetValue(2).ToString() + " " +
-                        svrProgress.Split('|').GetValue(3).ToString();
+                        r.Cells["status"].Value = svrProgress.Split('|')[1] + " " +
+                        svrProgress.Split('|')[2] + " " +
+                        svrProgress.Split('|')[3];
                     }
                 }
             }
@@ -162,10 +162,10 @@ namespace HAClientUi
                     // text here keeps all four fields, field 0 included.
                     if ((bool)r.Cells["RecoveryIP"].Value == true)
                     {
-                        r.Cells["status"].Value = svrProgress.Split('|').GetValue(0).ToString() + " " +
-                        svrProgress.Split('|').GetValue(1).ToString() + " " +
-                        svrProgress.Split('|').GetValue(2).ToString() + " " +
-                        svrProgress.Split('|').GetValue(3).ToString();
+                        r.Cells["status"].Value = svrProgress.Split('|')[0] + " " +
+                        svrProgress.Split('|')[1] + " " +
+                        svrProgress.Split('|')[2] + " " +
+                        svrProgress.Split('|')[3];
                         break;
                     }
                 }
@@ -404,7 +404,7 @@ namespace HAClientUi
                 // in memory.
                 _clientConfigHandler.ServerPort = int.Parse(this.textBoxServerPort.Text);
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 if (enableMessagebox)
                 {
@@ -677,7 +677,6 @@ namespace HAClientUi
 
                 this.textBoxTargetAddress2.Invoke(new MethodInvoker(delegate
                 {
-                    bool beforeEnable = this.textBoxTargetAddress2.Enabled;
                     textBoxTargetAddress2.Enabled = false;
                     textBoxTargetAddress2.Text = null;
                     textBoxTargetAddress2.Enabled = false;
@@ -690,7 +689,6 @@ namespace HAClientUi
                 textBoxTargetAddress.Text = null;
                 textBoxTargetAddress.Enabled = beforeEnable;
 
-                beforeEnable = this.textBoxTargetAddress2.Enabled;
                 textBoxTargetAddress2.Enabled = false;
                 textBoxTargetAddress2.Text = null;
                 textBoxTargetAddress2.Enabled = false;

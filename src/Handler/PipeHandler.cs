@@ -179,7 +179,7 @@ namespace HAClientUi.Handler
                     }
                     else if (messageQueueFromClientService.Count >= MAX_QUEUE_COUNT)
                     {
-                        log.Debug(string.Format("[PipeHandler] OnServiceMessage : this.messageQueueFromServerUi.Clear()"));
+                        log.Debug("[PipeHandler] OnServiceMessage : this.messageQueueFromServerUi.Clear()");
                         messageQueueFromClientService.Clear();
                     }
                     messageQueueFromClientService.Enqueue(message);
@@ -225,14 +225,12 @@ namespace HAClientUi.Handler
 
         public void RequestRecFileRecoveryTranslationCancel()
         {
-            Object data = null;
-            SendToRecFileRecovery(RECFILERECOVERY_PIPE_MESSAGE_TYPE.TRANSLATION_CANCEL, data);
+            SendToRecFileRecovery(RECFILERECOVERY_PIPE_MESSAGE_TYPE.TRANSLATION_CANCEL, null);
         }
 
         public void RequestRecFileRecoveryTranslationRetry()
         {
-            Object data = null;
-            SendToRecFileRecovery(RECFILERECOVERY_PIPE_MESSAGE_TYPE.TRANSLATION_RETRY, data);
+            SendToRecFileRecovery(RECFILERECOVERY_PIPE_MESSAGE_TYPE.TRANSLATION_RETRY, null);
         }
 
         private void SendToRecFileRecovery(RECFILERECOVERY_PIPE_MESSAGE_TYPE type, Object data)
